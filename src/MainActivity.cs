@@ -231,7 +231,7 @@ namespace Patient.Droid
 
                 Java.Lang.Object result = (data == null || data.Data == null) ? ElvaDex.Mobile.Patient.Droid.RaltaBex.mCapturedImageURI : data.Data;
 
-                ElvaDex.Mobile.Patient.Droid.RaltaBex.UploadMessage.OnReceiveValue(new Android.Net.Uri[] { (Android.Net.Uri)result });
+                ElvaDex.Mobile.Patient.Droid.RaltaBex.UploadMessage.OnReceiveValue(resultCode == Result.Ok ? new Android.Net.Uri[] { (Android.Net.Uri)result } : null);
             }
             else
             {

@@ -1,4 +1,4 @@
-// Stand-in for the Android host (Mono.Android): the members that the app and its launcher call.
+// Stand-in for the Android host (Mono.Android): the members the app and launcher call.
 using System;
 
 namespace Java.Lang
@@ -6,7 +6,7 @@ namespace Java.Lang
     public class Object
     {
         public Object[] Array;
-        public static implicit operator Object(Object[] array) => new() { Array = array };
+        public static implicit operator Object(Object[] array) => array == null ? null : new() { Array = array };
     }
 }
 
@@ -79,7 +79,7 @@ namespace Android.App
         public IntentFilterAttribute(string[] actions) { }
     }
 
-    public enum Result { Ok = -1 }
+    public enum Result { Canceled, Ok = -1 }
 
     public static class Application
     {

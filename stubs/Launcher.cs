@@ -17,7 +17,7 @@ public static class Launcher
         public void OnReceiveValue(Java.Lang.Object value)
         {
             Value = value;
-            Console.WriteLine("upload got: " + string.Join<Java.Lang.Object>(", ", value.Array));
+            Console.WriteLine("upload got: " + string.Join<Java.Lang.Object>(", ", value?.Array ?? []));
         }
     }
 

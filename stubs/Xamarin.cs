@@ -14,7 +14,7 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        // The platform's answers to the Forms core; nothing is drawn, and the other calls answer their type's default.
+        // The platform's answers to the Forms core; other calls get their type's default.
         public class Platform : DispatchProxy
         {
             protected override object Invoke(MethodInfo method, object[] args) => method.Name switch
@@ -55,8 +55,7 @@ namespace Plugin.CurrentActivity
     public class CrossCurrentActivity
     {
         public static CrossCurrentActivity Current = new();
-        public Activity Activity;
-        public void Init(Activity activity, Bundle bundle) => Activity = activity;
+        public void Init(Activity activity, Bundle bundle) { }
     }
 }
 
@@ -68,7 +67,7 @@ namespace Plugin.Permissions.Abstractions
 
 namespace Plugin.Permissions
 {
-    // A permission is granted once asked for: each request stands in for the user tapping Allow.
+    // A request stands in for the user tapping Allow.
     public class CrossPermissions
     {
         public static CrossPermissions Current = new();

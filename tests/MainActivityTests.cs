@@ -75,6 +75,9 @@ public class MainActivityTests
         activity.DispatchActivityResult(1, Result.Ok, null);
         Assert.Same(Droid.RaltaBex.mCapturedImageURI, upload.Value.Array.Single());
 
+        activity.DispatchActivityResult(1, Result.Canceled, null);
+        Assert.Null(upload.Value);
+
         Droid.RaltaBex.UploadMessage = null;
         activity.DispatchActivityResult(1, Result.Ok, null);
     }
