@@ -229,9 +229,9 @@ namespace Patient.Droid
                     return;
                 }
 
-                Java.Lang.Object result = (data == null || data.Data == null) ? ElvaDex.Mobile.Patient.Droid.RaltaBex.mCapturedImageURI : data.Data;
+                Android.Net.Uri result = (data == null || data.Data == null) ? ElvaDex.Mobile.Patient.Droid.RaltaBex.mCapturedImageURI : data.Data;
 
-                ElvaDex.Mobile.Patient.Droid.RaltaBex.UploadMessage.OnReceiveValue(resultCode == Result.Ok ? new Android.Net.Uri[] { (Android.Net.Uri)result } : null);
+                ElvaDex.Mobile.Patient.Droid.RaltaBex.UploadMessage.OnReceiveValue(resultCode == Result.Ok ? new Android.Net.Uri[] { result } : null);
             }
             else
             {
